@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Credits : MonoBehaviour
+{
+    public void CreditsButton()
+    {
+        SceneManager.LoadScene("MainMenu");
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Destroyable : MonoBehaviour
+{
+    void OnMouseDown()
+    {
+        Destroy(gameObject);
+    }
+}
