@@ -32,6 +32,7 @@ public class PeopleMovement : MonoBehaviour
     {
         // Check which direction they are moving. Then move if they can.
         moveDirection();       
+        UpdateAnimation();
     }
 
     public void ChooseDirection()

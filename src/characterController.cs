@@ -99,7 +99,7 @@ public class characterController : MonoBehaviour
                     //spawns ability
                     spawnAbility(lighting, lightningSound);
 
-                    cooldown += lightningCooldown;
+                    cooldown = lightningCooldown;
                 }
                 else
                 {

@@ -74,6 +74,7 @@ public class damageDelt : MonoBehaviour
 
         if (other.tag == "Earthquake")
         {
+            earthquake.shakeObject();
             StartCoroutine(TakeEarthQuakeDamage(contactPoint));
         }
 

@@ -31,7 +31,7 @@ public class music : MonoBehaviour
 
 public void Volume( float sliderValue)
 {
-    audioMixer.SetFloat("musicvolume",Mathf.Log10(sliderValue) * 20f);
+    audioMixer.SetFloat("musicVolume",Mathf.Log10(sliderValue) * 20f);
     PlayerPrefs.SetFloat("musicVolume",sliderValue);
 }
 
