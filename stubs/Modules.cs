@@ -3,6 +3,7 @@
 // Nothing is drawn or heard: a component keeps what it would show or play, for the host to read.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -28,15 +29,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject o in Engine.objects)
-                    if (o.live && o.tag == "MainCamera") return o.GetComponent<Camera>();
-                return null;
-            }
-        }
+        public static Camera main { get { return Engine.Objects().FirstOrDefault(o => o.tag == "MainCamera")?.GetComponent<Camera>(); } }
 
         // Orthographic: the screen's centre is the camera's position, and its height shows 10 units.
         public Vector3 ScreenToWorldPoint(Vector3 position)

@@ -33,7 +33,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>()
         {
-            return Engine.objects.Where(o => o.live).SelectMany(o => o.components.OfType<T>()).FirstOrDefault();
+            return Engine.Objects().SelectMany(o => o.components.OfType<T>()).FirstOrDefault();
         }
     }
 
@@ -88,7 +88,7 @@ namespace UnityEngine
             Engine.Flush();
         }
 
-        public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(o => o.live && o.name == name); }
+        public static GameObject Find(string name) { return Engine.Objects().FirstOrDefault(o => o.name == name); }
     }
 
     public class Component : Object
