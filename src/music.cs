@@ -14,8 +14,8 @@ public class music : MonoBehaviour
         if(!PlayerPrefs.HasKey("musicVolume"))
        {
            PlayerPrefs.SetFloat("musicVolume",1);
-           Load();
        }
+        Load();
     }
 
 

@@ -10,7 +10,6 @@ public class volume : MonoBehaviour
     void Start()
     {
         slider.value = PlayerPrefs.GetFloat("musicVolume", 0.75f);
-        slider.value = PlayerPrefs.GetFloat("SFX", 0.75f);
     }
 
     public void HoldVolume(float sliderValue)

@@ -90,11 +90,13 @@ public class CameraAndSettingsTests : GameTest
         sounds.AdjustVolume();
         Assert.Equal(0.01f, AudioListener.volume);
 
-        Slider changer = Make("Changer").AddComponent<Slider>(), other = Make("Volume").AddComponent<Slider>();
+        Slider changer = Make("Changer").AddComponent<Slider>(), other = Make("Volume").AddComponent<Slider>(), again = Make("Music again").AddComponent<Slider>();
         soundChanger soundChanger = Add<soundChanger>(changer.gameObject, ("volumeSlider", changer));
         volume volumeScript = Add<volume>(other.gameObject, ("audioMixer", mixer), ("slider", other));
+        Add<music>(again.gameObject, ("audioMixer", mixer), ("volumeSlider", again));
+        PlayerPrefs.SetFloat("SFX", 0.3f);
         Engine.Run(Frame);
-        Assert.Equal((0.1f, 0.75f), (changer.value, other.value));
+        Assert.Equal((0.1f, 0.1f, 0.1f), (changer.value, other.value, again.value));
         changer.value = 0.5f;
         soundChanger.AdjustVolume();
         volumeScript.Volume(0.1f);
