@@ -27,6 +27,7 @@ public class damageDelt : MonoBehaviour
     private GameObject fireEfffectPrefab;
     public bool hasAntiThunder;
     public GameObject AntiThunderObj;
+    private bool isDead;
 
 
     // Start is called before the first frame update
@@ -59,7 +60,7 @@ public class damageDelt : MonoBehaviour
             other.GetComponent<LightningEffectController>().LeaveBlackTrace = false;
             Instantiate(LightningEffectPrefab, transform);
             if(totalHealth>0)
-            damagePopUpSpawn(lightingDamage, contactPoint);
+            damagePopUpSpawn((int)(lightingDamage * other.GetComponent<LightningEffectController>().DamageMultiplier), contactPoint);
         }
 
         if (other.tag == "Fire")
@@ -118,8 +119,9 @@ public class damageDelt : MonoBehaviour
 
     void CheckIfDead(Vector2 contactPoint)
     {
-        if (totalHealth <= 0)
+        if (totalHealth <= 0 && !isDead)
         {
+            isDead = true;
             givePoints(contactPoint);
 
             FindObjectOfType<Countdown>().AddExtraTime(extraTimeToGive);
