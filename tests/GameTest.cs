@@ -70,8 +70,6 @@ public abstract class GameTest
         Assert.True((expected - actual).magnitude < 0.01f, $"expected {expected}, got {actual}");
     }
 
-    protected static GameObject Find(string name) { return GameObject.Find(name); }
-
     /// <summary>The Lightning spell's prefab: its controller, its two children and a trigger.</summary>
     protected static GameObject LightningPrefab()
     {

@@ -49,7 +49,7 @@ public class SceneryTests : GameTest
         Engine.Run(Frame);
         Object.Instantiate(lightning, car.transform.position, Quaternion.identity);
         Engine.Run(Frame);
-        Assert.Equal("50", Find("Damage(Clone)").GetComponentsInChildren<TextMeshPro>()[0].text);
+        Assert.Equal("50", GameObject.Find("Damage(Clone)").GetComponentsInChildren<TextMeshPro>()[0].text);
         Assert.Null(popUp.GetComponentsInChildren<TextMeshPro>()[0].text);
         Assert.Equal(1, Count("Lightning hit(Clone)"));
         Assert.Equal(0, characterController.playerScore);
@@ -59,7 +59,7 @@ public class SceneryTests : GameTest
         Assert.True(car == null);
         Assert.Equal((40, 30, 1), (characterController.playerScore, characterController.summoningPoints, extraPointChallenges.carsBroken));
         Assert.Equal(105f - Frame * 3, countdown.timeVal, 3);
-        Assert.Equal(new Vector3(2, 1, 0), Find("Boom(Clone)").transform.position);
+        Assert.Equal(new Vector3(2, 1, 0), GameObject.Find("Boom(Clone)").transform.position);
         Assert.Equal(0, Count("Lightning hit(Clone)"));
     }
 
@@ -119,7 +119,7 @@ public class SceneryTests : GameTest
         Engine.Run(Frame);
         Assert.True(rock == null);
         Assert.Equal(15, characterController.playerScore);
-        Assert.Equal(new Vector3(2.5f, 0, 0), Find("Boom(Clone)").transform.position);
+        Assert.Equal(new Vector3(2.5f, 0, 0), GameObject.Find("Boom(Clone)").transform.position);
 
         Engine.mouse = new Vector3(1068 + 60, 648);
         Press(KeyCode.Mouse0);
@@ -189,11 +189,11 @@ public class SceneryTests : GameTest
         Run(2);
         Assert.True(rock == null);
         Assert.Equal(impact, audio.lastPlayed);
-        Assert.Equal(new Vector3(2, 2, 0), Find("Crater(Clone)").transform.position);
+        Assert.Equal(new Vector3(2, 2, 0), GameObject.Find("Crater(Clone)").transform.position);
         Assert.NotEqual(Vector3.zero, audio.transform.position);
-        Assert.NotNull(Find("Dust"));
+        Assert.NotNull(GameObject.Find("Dust"));
         Run(5.2f);
-        Assert.Null(Find("Dust"));
+        Assert.Null(GameObject.Find("Dust"));
         Assert.Equal(Vector3.zero, audio.transform.position);
         Assert.Equal(0, tint.color.a);
     }
