@@ -33,7 +33,6 @@ static class Program
     static bool Apply(string command, string rest, ref int frames)
     {
         int lastSpace = rest.LastIndexOf(' ');
-        GameObject target = GameObject.Find(rest);
         switch (command)
         {
             case "mouse":
@@ -47,14 +46,16 @@ static class Program
                 else Engine.Release(key);
                 return true;
             case "button":
-                Button button = target?.GetComponent<Button>();
+                Button button = GameObject.Find(rest)?.GetComponent<Button>();
                 if (button == null) return false;
                 button.onClick.Invoke();
                 return true;
             case "hover":
+                GameObject target = GameObject.Find(rest);
                 target?.GetComponent<IPointerEnterHandler>()?.OnPointerEnter(new PointerEventData());
                 return target != null;
             case "leave":
+                target = GameObject.Find(rest);
                 target?.GetComponent<IPointerExitHandler>()?.OnPointerExit(new PointerEventData());
                 return target != null;
             case "slide":
