@@ -176,7 +176,7 @@ public class characterController : MonoBehaviour
         audioData.clip = audioSpawn;
         audioData.Play();
 
-        Instantiate(ability, new Vector2(mousePos.x, mousePos.y), Quaternion.identity);
+        Instantiate(ability, mousePos, Quaternion.identity);
 
 
     }

@@ -67,7 +67,7 @@ public class damageDelt : MonoBehaviour
         {
 
             totalHealth = totalHealth - fireDamage;
-            fireEffect fire = Instantiate(fireEfffectPrefab, transform).GetComponent<fireEffect>();
+            Instantiate(fireEfffectPrefab, transform);
             if (totalHealth > 0)
                 damagePopUpSpawn(fireDamage, contactPoint);
 
