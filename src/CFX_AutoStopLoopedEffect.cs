@@ -11,17 +11,17 @@ public class QuestionAndAnswer
 public class CFX_AutoStopLoopedEffect : MonoBehaviour {
 	public float effectDuration = 2.5f;
 
-	private float d; 
+	private float timeLeft; 
 
 	void OnEnable() {
 		// Reset on every enable, so a reactivated effect gets the full duration again.
-		d = effectDuration;
+		timeLeft = effectDuration;
 	}
 
 	void Update () {
-		if (d > 0) {
-			d -= Time.deltaTime;
-			if (d <= 0) {
+		if (timeLeft > 0) {
+			timeLeft -= Time.deltaTime;
+			if (timeLeft <= 0) {
 				GetComponent<ParticleSystem>().Stop(true);
 
 				// Also freezes any CFX_Demo_Translate movement once emission stops.

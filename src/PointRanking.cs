@@ -44,26 +44,26 @@ public class PointRanking : MonoBehaviour
 
     public string ranking(int points)
     {
-        int uiChecker = challengeUIScript.getComplete();
+        int challengesComplete = challengeUIScript.getComplete();
         if(points < cMin)
         {
             return "F";
         }
         else
         {
-            if(uiChecker == cThresh)
+            if(challengesComplete == cThresh)
             {
                 return "C";
             }
-            else if (uiChecker == bThresh)
+            else if (challengesComplete == bThresh)
             {
                 return "B";
             }
-            else if (uiChecker == aThresh)
+            else if (challengesComplete == aThresh)
             {
                 return "A";
             }
-            else if (uiChecker == sThresh)
+            else if (challengesComplete == sThresh)
             {
                 return "S";
             }

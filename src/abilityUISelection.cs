@@ -38,10 +38,10 @@ public class abilityUISelection : MonoBehaviour
      {
           manaCheck();
           lockCheck();
-          fireAbility(characterController.abilityType);
+          highlightAbility(characterController.abilityType);
      }
 
-     private void fireAbility(int abilityType)
+     private void highlightAbility(int abilityType)
      {
           // 1 lightning, 2 meteorite, 3 fire, 4 earthquake, as in abilitySound; other values leave
           // colors unchanged.
