@@ -111,6 +111,9 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool started;
 
+        // Live, enabled and not destroyed: it gets the engine's messages.
+        internal bool running { get { return gameObject.live && enabled && !destroyed; } }
+
         // Runs at once up to the first yield; the engine resumes it in later frames.
         public void StartCoroutine(IEnumerator routine) { Engine.StartRoutine(this, routine); }
         public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Engine.Send(this, methodName)); }
